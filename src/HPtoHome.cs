@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class HPtoHome : MonoBehaviour
+{
+	private string transitionRed = "After taking the red pill you are supposed to see the world as you are !";
+	
+	private string transitionBlue = "After taking the blue pill you are supposed to see the world as you are !";
+	
+	public GUISkin mySkin;
+	
+	private void OnGUI()
+	{
+		GUI.skin = mySkin;
+		GUI.Box(new Rect(100, 50, Screen.width - 200, 250), string.Empty);
+		// This reads Questionnaire.score, which is a separate score from DialogMedic2.score.
+		if(Questionnaire.score >=0)
+			GUI.Label (new Rect(150,100, Screen.width - 300, 30), this.transitionRed);
+		else
+			GUI.Label (new Rect(150,100, Screen.width - 300, 30), this.transitionBlue);
+		if(GUI.Button (new Rect(Screen.width -300,200, 50, 30), "Next"))
+		{
+			
+			if(Questionnaire.score>=0){
+				Application.LoadLevel("Bagdady");
+			}else{
+				Application.LoadLevel("Pedobear");
+			}
+			// The level switch happens at the end of the frame, so this object is destroyed before
+			// the new scene runs.
+			Destroy(gameObject);
+			
+		}
+	}
+}
