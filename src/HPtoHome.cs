@@ -12,15 +12,15 @@ public class HPtoHome : MonoBehaviour
 	{
 		GUI.skin = mySkin;
 		GUI.Box(new Rect(100, 50, Screen.width - 200, 250), string.Empty);
-		// This reads Questionnaire.score, which is a separate score from DialogMedic2.score.
-		if(Questionnaire.score >=0)
+		// The score is the one that DialogMedic2's form set, kept across the scene load.
+		if(DialogMedic2.score >=0)
 			GUI.Label (new Rect(150,100, Screen.width - 300, 30), this.transitionRed);
 		else
 			GUI.Label (new Rect(150,100, Screen.width - 300, 30), this.transitionBlue);
 		if(GUI.Button (new Rect(Screen.width -300,200, 50, 30), "Next"))
 		{
 			
-			if(Questionnaire.score>=0){
+			if(DialogMedic2.score>=0){
 				Application.LoadLevel("Bagdady");
 			}else{
 				Application.LoadLevel("Pedobear");
