@@ -460,12 +460,14 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour script in scripts)
 				Call(script, "Update");
-			foreach (Rigidbody2D body in Components<Rigidbody2D>())
+			List<Rigidbody2D> bodies = Components<Rigidbody2D>();
+			List<Collider2D> colliders = Components<Collider2D>();
+			foreach (Rigidbody2D body in bodies)
 				body.Step();
-			foreach (Rigidbody2D body in Components<Rigidbody2D>())
+			foreach (Rigidbody2D body in bodies)
 			{
 				Collider2D collider = body.gameObject.GetComponent<Collider2D>();
-				foreach (Collider2D trigger in Components<Collider2D>())
+				foreach (Collider2D trigger in colliders)
 					if (collider == null || !trigger.isTrigger || !collider.Overlaps(trigger))
 						touching.Remove((collider, trigger));
 					else if (touching.Add((collider, trigger)))
