@@ -41,8 +41,9 @@ public class DialogMedic2 : MonoBehaviour
 	
 	private void OnGUI()
 	{
-		// This is accumulated per OnGUI call and drives the staged reveal of page 1.
-		timer += Time.deltaTime;
+		// This is accumulated once a frame, on the repaint pass, and drives the staged reveal of page 1.
+		if(Event.current.type == EventType.Repaint)
+			timer += Time.deltaTime;
 		
 		GUI.skin = mySkin;
 		GUI.skin.label.normal.textColor = Color.black;

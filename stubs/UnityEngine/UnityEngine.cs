@@ -355,6 +355,14 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type;
+	}
+
 	public class Texture : Object
 	{
 		public int width, height;
@@ -475,9 +483,15 @@ namespace UnityEngine
 							if (script is MonoBehaviour)
 								Call(script, "OnTriggerEnter2D", collider);
 			}
-			drawn.Clear();
-			foreach (MonoBehaviour script in scripts)
-				Call(script, "OnGUI");
+			// OnGUI runs once per event: a layout pass, where the frame's click and text are taken, then
+			// the repaint pass, whose drawing is what the frame shows.
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+			{
+				Event.current.type = type;
+				drawn.Clear();
+				foreach (MonoBehaviour script in scripts)
+					Call(script, "OnGUI");
+			}
 			foreach (Object obj in destroyed)
 				objects.Remove(obj as GameObject);
 			destroyed.Clear();
