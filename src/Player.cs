@@ -14,7 +14,7 @@ public class Player : MonoBehaviour
 
     public float backwardForce = 3.5f;
 
-    float timeChangeBetwwenInputSwitch = 5f;
+    float timeChangeBetweenInputSwitch = 5f;
 	
 	void Start()
 	{
@@ -43,7 +43,7 @@ public class Player : MonoBehaviour
             this.gameObject.rigidbody2D.AddForce (new Vector2(successForce, 0));
 			// The keys change only on a correct press made more than 5 seconds after the last
 			// change. If no correct key is pressed, the same set stays.
-			if(lastChange > timeChangeBetwwenInputSwitch)
+			if(lastChange > timeChangeBetweenInputSwitch)
 			{
 				updateActualKeyValue();
 			}
@@ -52,7 +52,7 @@ public class Player : MonoBehaviour
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			// Restores the cursor that EndOfBagadaddyLevel.Start hides.
-			Screen.showCursor = (true);
+			Screen.showCursor = true;
 			Application.LoadLevel("StartGame");
 		}
 	}
