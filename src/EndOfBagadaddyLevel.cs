@@ -63,25 +63,25 @@ public class EndOfBagadaddyLevel : MonoBehaviour
 			// Next can step.
 			FileInfo[] filesGoToNextLvl = new DirectoryInfo(this.path + "/" + PlayerPrefs.GetInt("idPartie")).GetFiles();
 			indiceMax = filesGoToNextLvl.Length;
-			GUI.Box(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), "You won !");
+			GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), "You won !");
 			GUI.skin.label.fontSize = 16;
-			GUI.Label(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 13), 500f, (float)(Screen.height / 10)), "You burned " + this.numberKeyPressed / 1000f + " kcal");
-			GUI.Label(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 13 * 2), 500f, (float)(Screen.height / 10)), "You typed " + this.numberKeyPressed / this.timeNeeded + " key/s");
-			GUI.Label(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 13 * 3), 500f, (float)(Screen.height / 10)), "You needed " + this.timeNeeded + " s");
+			GUI.Label(new Rect(Screen.width / 2 - 100, Screen.height / 13, 500f, Screen.height / 10), "You burned " + this.numberKeyPressed / 1000f + " kcal");
+			GUI.Label(new Rect(Screen.width / 2 - 100, Screen.height / 13 * 2, 500f, Screen.height / 10), "You typed " + this.numberKeyPressed / this.timeNeeded + " key/s");
+			GUI.Label(new Rect(Screen.width / 2 - 100, Screen.height / 13 * 3, 500f, Screen.height / 10), "You needed " + this.timeNeeded + " s");
 			GUI.skin.button.fontSize = 10;
 			
 			
-			if (GUI.Button(new Rect((float)(Screen.width / 4 - Screen.width / 16), (float)(Screen.height * 9 / 10), (float)(Screen.width / 8), (float)(Screen.height / 20)), "Retry"))
+			if (GUI.Button(new Rect(Screen.width / 4 - Screen.width / 16, Screen.height * 9 / 10, Screen.width / 8, Screen.height / 20), "Retry"))
 			{
 				Time.timeScale = 1f;
 				Application.LoadLevel(Application.loadedLevel);
 			}
-			if (GUI.Button(new Rect((float)(Screen.width * 2 / 4 - Screen.width / 16), (float)(Screen.height * 9 / 10), (float)(Screen.width / 8), (float)(Screen.height / 20)), "Menu"))
+			if (GUI.Button(new Rect(Screen.width * 2 / 4 - Screen.width / 16, Screen.height * 9 / 10, Screen.width / 8, Screen.height / 20), "Menu"))
 			{
 				Time.timeScale = 1f;
 				Application.LoadLevel("StartGame");
 			}
-			if (GUI.Button(new Rect((float)(Screen.width * 3 / 4 - Screen.width / 16), (float)(Screen.height * 9 / 10), (float)(Screen.width / 8), (float)(Screen.height / 20)), "Exit"))
+			if (GUI.Button(new Rect(Screen.width * 3 / 4 - Screen.width / 16, Screen.height * 9 / 10, Screen.width / 8, Screen.height / 20), "Exit"))
 			{
 				Application.Quit();
 			}
@@ -96,13 +96,13 @@ public class EndOfBagadaddyLevel : MonoBehaviour
 				afile.Read(bytes, 0, (int)afile.Length);
 				afile.Close();
 				this.photo.LoadImage(bytes);
-				GUI.Label(new Rect((float)(Screen.width / 3), (float)(Screen.height * 3 / 10), (float)Screen.width, (float)(Screen.height / 7 * 4)), (Texture)this.photo);
+				GUI.Label(new Rect(Screen.width / 3, Screen.height * 3 / 10, Screen.width, Screen.height / 7 * 4), this.photo);
 				// Previous and Next keep the index between 0 and the file count minus 1.
-				if (this.indice > 0 && GUI.Button(new Rect(0f, (float)(Screen.height / 2), 100f, 30f), "Previous"))
+				if (this.indice > 0 && GUI.Button(new Rect(0f, Screen.height / 2, 100f, 30f), "Previous"))
 				{
 					this.indice--;
 				}
-				if (this.indice < this.indiceMax - 1 && GUI.Button(new Rect((float)(Screen.width - 100), (float)(Screen.height / 2), 100f, 30f), "Next"))
+				if (this.indice < this.indiceMax - 1 && GUI.Button(new Rect(Screen.width - 100, Screen.height / 2, 100f, 30f), "Next"))
 				{
 					this.indice++;
 				}
@@ -112,7 +112,7 @@ public class EndOfBagadaddyLevel : MonoBehaviour
 		{
 			GUI.skin.label.fontSize = 14;
 			GUI.skin.label.normal.textColor = Color.white;
-			GUI.Label(new Rect((float)(Screen.width / 2 - 150), (float)(Screen.height - 50), (float)Screen.width, (float)(Screen.height / 10)), "Find the correct input to move forward");
+			GUI.Label(new Rect(Screen.width / 2 - 150, Screen.height - 50, Screen.width, Screen.height / 10), "Find the correct input to move forward");
 		}
 	}
 }
