@@ -61,8 +61,8 @@ public class EndOfBagadaddyLevel : MonoBehaviour
 			GUI.skin.label.normal.textColor = Color.black;
 			// The folder is listed on every GUI call. The number of files found limits how far
 			// Next can step.
-			FileInfo[] filesGoToNextLvl = new DirectoryInfo(this.path + "/" + PlayerPrefs.GetInt("idPartie")).GetFiles();
-			indiceMax = filesGoToNextLvl.Length;
+			FileInfo[] photoFiles = new DirectoryInfo(this.path + "/" + PlayerPrefs.GetInt("idPartie")).GetFiles();
+			indiceMax = photoFiles.Length;
 			GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), "You won !");
 			GUI.skin.label.fontSize = 16;
 			GUI.Label(new Rect(Screen.width / 2 - 100, Screen.height / 13, 500f, Screen.height / 10), "You burned " + this.numberKeyPressed / 1000f + " kcal");
