@@ -29,7 +29,7 @@ public class CameraEffects : MonoBehaviour
 		}
 		// The origin is re-read from the parent every frame, so the jitter is applied around the
 		// parent's current pose and does not build up.
-		Shake();				
+		updateOrigin();				
 		transform.position = originPosition + UnityEngine.Random.insideUnitSphere * shake_Intensity;
 		// Each rotation component is offset by at most a tenth of the current intensity.
 		transform.rotation = new Quaternion(
@@ -39,7 +39,7 @@ public class CameraEffects : MonoBehaviour
 			originRotation.w + UnityEngine.Random.Range(-shake_Intensity, shake_Intensity) * .1f);
 }
 	
-	private void Shake(){
+	private void updateOrigin(){
 		originPosition = transform.parent.position;
 		originPosition.y += 2;
 		// Depth is pinned at -10 whatever the parent's z is.
